@@ -45,12 +45,12 @@ public class PoisonAttackAbility : ActiveAbility {
 			endurance.Value -= enduranceCost;
 			poisonStat.Value -= poisonCost;
 			animal.animator.SetTrigger("specialAttack");
-			// A null entry ends the whole attack, so targets listed after it are not poisoned.
+			// A destroyed entry is skipped, so targets listed after it are still poisoned.
 			foreach (GameObject go in triggerCollider.collidedObjects)
 			{
 				if (go == null)
 				{
-					return;
+					continue;
 				}
 				Animal otherAnimal = go.GetComponent<Animal>();
 				if (otherAnimal != null)

@@ -35,8 +35,7 @@ public class SleepAbility : ActiveAbility {
 
 		LANRIDORFlurry.Instance.pSetEventStr ("Sleep");
 
-		// Act starts the deactivator coroutine at once, which unblocks the recorded abilities
-		// before the sleep coroutine rebuilds that list.
+		// The deactivator coroutine unblocks the recorded abilities once its wait is over.
 		StartCoroutine(SleepCoroutine(10000));
 		StartCoroutine(SleepCoroutineDeactivator(10f));
 	}
@@ -112,12 +111,12 @@ public class SleepAbility : ActiveAbility {
 
 	IEnumerator SleepCoroutineDeactivator(float sleepka)
 	{
-		// Abilities are unblocked before the wait; the wait itself delays nothing.
+		// Abilities stay blocked until the wait is over.
+		yield return new WaitForSeconds(sleepka);
 		foreach (Ability a in disabledAbilities)
 		{
 			a.RemoveDeactivator(this);
 		}
 		RemoveActivator(this);
-		yield return new WaitForSeconds(sleepka);
 	}
 }

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GhostAlly : MonoBehaviour {
+	public static GhostAlly Instance;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+}
