@@ -65,7 +65,7 @@ public class WolfScene
 		Add<GrabAbility>(wolf);
 		Add<DrinkAbility>(wolf);
 		Add<MakeChildAbility>(wolf);
-		SuperAttackAbility superAttack = Add<SuperAttackAbility>(wolf);
+		Add<SuperAttackAbility>(wolf);
 		Add<CustomizeAbillity>(wolf).skins = new Material[] { new Material() };
 		Add<Health>(wolf);
 		Add<Satiety>(wolf);
@@ -75,7 +75,7 @@ public class WolfScene
 		// Last, so that the abilities that activate themselves have started when it first blocks them.
 		RiseAbillity rise = Add<RiseAbillity>(wolf);
 		rise.startModel = Child(wolf.gameObject, "Model");
-		rise.ghostDeactiveteAbility = new Ability[] { attack, roar, sprint, superAttack };
+		rise.ghostDeactiveteAbility = new Ability[] { attack, sprint };
 		rise.riseizable = new Riseizable[5];
 		Transform mouth = Child(wolf.gameObject, "Mouth").transform;
 		for (int i = 0; i < rise.riseizable.Length; i++)

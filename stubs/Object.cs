@@ -29,7 +29,7 @@ namespace UnityEngine
 
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = new GameObject(original.name);
+			GameObject copy = new GameObject(original.name + "(Clone)");
 			copy.tag = original.tag;
 			copy.SetActive(original.activeSelf);
 			copy.transform.position = position;
@@ -95,8 +95,8 @@ namespace UnityEngine
 				Scene.Send(c, methodName, value);
 		}
 
-		public static GameObject FindGameObjectWithTag(string tag) =>
-			Scene.objects.Find(go => go.Alive() && go.activeInHierarchy && go.tag == tag);
+		public static GameObject Find(string name) => Scene.objects.Find(go => go.Alive() && go.activeInHierarchy && go.name == name);
+		public static GameObject FindGameObjectWithTag(string tag) => Scene.objects.Find(go => go.Alive() && go.activeInHierarchy && go.tag == tag);
 	}
 
 	public class Component : Object
