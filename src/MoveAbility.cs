@@ -66,7 +66,7 @@ public class MoveAbility : PassiveAbility {
 			float dist = Vector3.Distance (transform.position, player.transform.position);
 			if (dist < 4f)
 			{
-				animal.transform.Translate(Vector3.forward * 0.9f * speedMultiplyer * refreshTime);
+				animal.transform.Translate(Vector3.forward * 0.9f * speedMultiplyer * Time.deltaTime);
 				animal.animator.SetFloat("moveForward", 0.1f);
 			}
 			else

@@ -191,15 +191,17 @@ public class RiseAbillity : Ability {
 					go.transform.parent = startModel.transform.parent;
 					go.transform.localScale = startModel.transform.localScale;
 					startModel.SetActive(false);
+					Destroy(startModel);
 					startModel = go;
 				}
 				
 				
 			}
-			// Reads the Animator from the prefab entry, not from the instantiated copy.
-			Player.Instance.animator = riseizable [selected].model.GetComponentInChildren<Animator>();
+			// The Animator and the skin belong to the live model: the copy where stages instantiate.
+			GameObject liveModel = riseizable[selected].changeByInstantiating ? startModel : riseizable[selected].model;
+			Player.Instance.animator = liveModel.GetComponentInChildren<Animator>();
 
-			customizeAbillity.startModel = riseizable[selected].model;
+			customizeAbillity.startModel = liveModel;
 			// The last stage keeps no customization.
 			if (selected < riseizable.Length - 1)
 			{

@@ -27,9 +27,15 @@ namespace UnityEngine
 		public static GameObject Instantiate(GameObject original) =>
 			Instantiate(original, original.transform.position, original.transform.rotation);
 
+		// The copy gets new components of the original's types; children are not copied.
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = new GameObject(original.name + "(Clone)");
+			foreach (Component c in original.components)
+			{
+				if (!(c is Transform))
+					copy.Add((Component)System.Activator.CreateInstance(c.GetType()));
+			}
 			copy.tag = original.tag;
 			copy.SetActive(original.activeSelf);
 			copy.transform.position = position;
@@ -45,7 +51,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public Transform transform;
-		List<Component> components = new List<Component>();
+		internal List<Component> components = new List<Component>();
 
 		public GameObject(string name = "GameObject")
 		{
@@ -60,9 +66,10 @@ namespace UnityEngine
 		public bool CompareTag(string tag) => this.tag == tag;
 		internal override bool Alive() => !destroyed && ((object)transform.parentT == null || transform.parentT.gameObject.Alive());
 
-		public T AddComponent<T>() where T : Component, new()
+		public T AddComponent<T>() where T : Component, new() => Add(new T());
+
+		internal T Add<T>(T component) where T : Component
 		{
-			T component = new T();
 			component.gameObject = this;
 			components.Add(component);
 			Scene.Added(component);

@@ -56,6 +56,11 @@ public class JobTests
 		Get<MoveAbility>().moveDirection = new Vector3(0f, 1f, 0f);
 		Scene.Run(3f);
 		Assert.True(s.deer.transform.position.z > 8.1f);
+		// The creep keeps its pace whatever the deer's refresh interval.
+		s.deer.GetAbility<MoveAbility>().refreshTime = 0.5f;
+		float z = s.deer.transform.position.z;
+		Scene.Run(1f);
+		Assert.Equal(z + 0.9f, s.deer.transform.position.z, 3);
 	}
 
 	[Fact]
@@ -239,12 +244,16 @@ public class JobTests
 		Assert.Empty(Get<MakeChildAbility>().deactivators);
 		Assert.False(oldModel.activeSelf);
 		Assert.True(rise.startModel.activeSelf);
-		Assert.Same(rise.riseizable[2].model.GetComponent<Animator>(), s.wolf.animator);
+		Assert.Same(rise.startModel.GetComponent<Animator>(), s.wolf.animator);
 		Assert.False(GhostAlly.Instance.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_Grow"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission"));
 		rise.SetCustom(2);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_Grow"));
+		// A stage with no model keeps the live one.
+		rise.riseizable[3].model = null;
+		rise.SetCustom(3);
+		Assert.Same(rise.startModel.GetComponent<Animator>(), s.wolf.animator);
 	}
 
 	[Fact]
