@@ -62,7 +62,6 @@ public class RiseAbillity : Ability {
 				move.moveSpeed = 1.5f;
 				attack.damage = attack.perLevelDamage[attack.level] / 2;
 				superAttack.AddDeactivator(this);
-				superAttack.AddDeactivator(this);
 				count = 1;
 			}
 			if (selected == 0)
@@ -132,7 +131,7 @@ public class RiseAbillity : Ability {
 		roar = GetAbility<RoarAbility>();
 		riseShop = GetComponent<RiseShop>();
 		makeChildAbility = GetAbility<MakeChildAbility>();
-		ChectGhostPartner();
+		CheckGhostPartner();
 		if (animal == Player.Instance)
 		{
 			// Player and non-player both read the same saved stage; only the player loads bought
@@ -142,7 +141,7 @@ public class RiseAbillity : Ability {
 			for (int i = 1; i < riseizable.Length; i++)
 			{
 				// Missing keys read as 0, so stages never saved count as not bought.
-				riseizable[i].bought = PlayerPrefs.GetInt("Riseizable_" + GetType() + "_" + i + "_bought") == 0 ? false : true;
+				riseizable[i].bought = PlayerPrefs.GetInt("Riseizable_" + GetType() + "_" + i + "_bought") != 0;
 			}
 		}
 		else
@@ -228,7 +227,7 @@ public class RiseAbillity : Ability {
 			{
 				SetGhost(false);
 			}
-			ChectGhostPartner();
+			CheckGhostPartner();
 		}
 
 		SavePlayerPrefs();
@@ -283,11 +282,11 @@ public class RiseAbillity : Ability {
 		SavePlayerPrefs();
 	}
 
-	void SetGhost(bool activrGhost)
+	void SetGhost(bool activateGhost)
 	{
 		for (int i = 0; i < ghostDeactiveteAbility.Length; i++)
 		{
-			if (activrGhost)
+			if (activateGhost)
 			{
 
 				ghostDeactiveteAbility[i].AddDeactivator(this);
@@ -299,7 +298,7 @@ public class RiseAbillity : Ability {
 			}
 		}
 	
-		if (activrGhost)
+		if (activateGhost)
 		{
 			grabAbility.AddDeactivator(this);
 			eatAbility.AddDeactivator(this);
@@ -315,7 +314,7 @@ public class RiseAbillity : Ability {
 
 	}
 
-	void ChectGhostPartner()
+	void CheckGhostPartner()
 	{
 		// The ghost ally appears at stage 0 beside the player, 1 to 1.5 units away on x and z, and
 		// is hidden at any other stage.
@@ -344,7 +343,7 @@ public class RiseAbillity : Ability {
 
 			for (int i = 1; i < riseizable.Length; i++)
 			{
-				PlayerPrefs.SetInt("Riseizable_" + GetType() + "_" + i + "_bought", riseizable[i].bought == false ? 0 : 1);
+				PlayerPrefs.SetInt("Riseizable_" + GetType() + "_" + i + "_bought", riseizable[i].bought ? 1 : 0);
 			}
 		}
 	}
