@@ -17,20 +17,20 @@ public class Endurance : StatAbility {
 		base.Act();
 		// Standing still regenerates at full rate, slow movement at half rate, and movement above
 		// 0.5 regenerates nothing.
-		float usedEndurance = regenRate;
+		float regen = regenRate;
 		float moveDir = Mathf.Abs(moveAbility.moveDirection.y);
 		if (moveDir > 0)
 		{
 			if (moveDir > 0.5f)
 			{
-				usedEndurance = 0;
+				regen = 0;
 			}
 			else
 			{
-				usedEndurance /= 2;
+				regen /= 2;
 			}
 		}
-		Value += usedEndurance * refreshTime;
+		Value += regen * refreshTime;
 	}
 
 	public void Change(float change)

@@ -13,13 +13,13 @@ public class MoveAbility : PassiveAbility {
 	bool moveSoundPlaying;
 	Vector3 lastPosition;
 	float velocity;
-	RiseAbillity rA;
+	RiseAbillity riseAbillity;
 	public GameObject player;
 
 	protected override void Start()
 	{
 		base.Start();
-		rA = GetAbility<RiseAbillity>();
+		riseAbillity = GetAbility<RiseAbillity>();
 	}
 
 	public override void Act()

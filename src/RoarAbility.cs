@@ -32,10 +32,10 @@ public class RoarAbility : ActiveAbility {
 		endurance.Value += endurance.maxValue * 0.25f;
 
         // The effect is spawned 0.5 units above the animal and removed after one second.
-        GameObject shield = Instantiate(bloodd);
-        shield.transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+        GameObject blood = Instantiate(bloodd);
+        blood.transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
         
-        Destroy(shield, 1f);
+        Destroy(blood, 1f);
     }
 
 }

@@ -9,7 +9,6 @@ public class SleepAbility : ActiveAbility {
 	Health health;
 	public float sleepTime = 5f;
 	public float forcedSleepRegen = 30f;
-	int c;
 	GameObject home;
 
 	List<Ability> disabledAbilities;
@@ -30,7 +29,7 @@ public class SleepAbility : ActiveAbility {
 	{
 		base.Act();
 		// Sleeping moves the animal one unit above the den.
-		animal.transform.position = home.transform.position + Vector3.up* 1;
+		animal.transform.position = home.transform.position + Vector3.up;
 
 
 		LANRIDORFlurry.Instance.pSetEventStr ("Sleep");
@@ -109,10 +108,10 @@ public class SleepAbility : ActiveAbility {
 		StartCoroutine(SleepCoroutineDeactivator(5f));
 	}
 
-	IEnumerator SleepCoroutineDeactivator(float sleepka)
+	IEnumerator SleepCoroutineDeactivator(float delay)
 	{
 		// Abilities stay blocked until the wait is over.
-		yield return new WaitForSeconds(sleepka);
+		yield return new WaitForSeconds(delay);
 		foreach (Ability a in disabledAbilities)
 		{
 			a.RemoveDeactivator(this);
